@@ -5,6 +5,12 @@ public class CCandleObj : MonoBehaviour
     public CManager _manager;
     public CSaveString _saveSting;
 
+    // Registers as soon as the lamp is shown, so BtnCandle resets the lamp it has just shown.
+    void OnEnable()
+    {
+        _manager._candleObj = this.gameObject;
+    }
+
     // Update is called once per frame
     void Update()
     {

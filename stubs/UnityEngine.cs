@@ -47,7 +47,19 @@ namespace UnityEngine
 
         public bool activeSelf { get; private set; } = true;
 
-        public void SetActive(bool value) => activeSelf = value;
+        // Turning an object on calls OnEnable on its scripts at once.
+        public void SetActive(bool value)
+        {
+            var enabling = value && !activeSelf;
+            activeSelf = value;
+            if (enabling)
+            {
+                foreach (var script in components.OfType<MonoBehaviour>())
+                {
+                    Player.Call(script, "OnEnable");
+                }
+            }
+        }
 
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
 
@@ -169,7 +181,7 @@ namespace UnityEngine
         // The scripts on active objects.
         static List<MonoBehaviour> Running() => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
-        static void Call(MonoBehaviour script, string method)
+        internal static void Call(MonoBehaviour script, string method)
         {
             script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, null);
         }

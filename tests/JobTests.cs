@@ -75,13 +75,15 @@ public class JobTests : IDisposable
     public void BtnCandleShowsEachLampInTurnAndResetsTheTint()
     {
         Do("KeyStart");
-        foreach (var lamp in new[] { 1, 2, 3, 4, 5, 0 })
+        // Two passes: a lamp tinted on the first is shown white again on the second.
+        foreach (var lamp in new[] { 1, 2, 3, 4, 5, 0, 1, 2, 3 })
         {
             Do("BtnColor");
             Assert.Equal(yellow, Button());
             Do("BtnCandle");
             Assert.Equal(new[] { lamp }, Enumerable.Range(0, 6).Where(i => Host.manager._candle0[i].activeSelf));
             Assert.Equal(lamp == 4 ? yellow : white, Button());
+            Assert.Equal(white, Host.manager._candle0[lamp].GetComponent<SpriteRenderer>().color);
         }
     }
 
