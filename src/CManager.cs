@@ -60,20 +60,20 @@ public class CManager : MonoBehaviour
                 _colorImg.color = new Color(1, 0.92f, 0.016f, 1.0f);
                 break;
             case 2:
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(0, 1, 1, 1.0f);
-                _colorImg.color = new Color(0, 1, 1, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.cyan;
+                _colorImg.color = Color.cyan;
                 break;
             case 3:
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(1, 0, 1, 1.0f);
-                _colorImg.color = new Color(1, 0, 1, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.magenta;
+                _colorImg.color = Color.magenta;
                 break;
             case 4:
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(0, 1, 0, 1.0f);
-                _colorImg.color = new Color(0, 1, 0, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.green;
+                _colorImg.color = Color.green;
                 break;
             case 5:
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1.0f);
-                _colorImg.color = new Color(1, 1, 1, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.white;
+                _colorImg.color = Color.white;
                 _colorInt = 0;
                 break;
         }
@@ -93,22 +93,22 @@ public class CManager : MonoBehaviour
                 _candle0[1].SetActive(true);
                 // Resets to white and restarts the colour cycle so the next colour press gives
                 // yellow.
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1.0f);
-                _colorImg.color = new Color(1, 1, 1, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.white;
+                _colorImg.color = Color.white;
                 _colorInt = 0;
                 break;
             case 2:
                 _candle0[1].SetActive(false);
                 _candle0[2].SetActive(true);
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1.0f);
-                _colorImg.color = new Color(1, 1, 1, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.white;
+                _colorImg.color = Color.white;
                 _colorInt = 0;
                 break;
             case 3:
                 _candle0[2].SetActive(false);
                 _candle0[3].SetActive(true);
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1.0f);
-                _colorImg.color = new Color(1, 1, 1, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.white;
+                _colorImg.color = Color.white;
                 _colorInt = 0;
                 break;
             // Unlike the other steps, this one keeps the tint and colour counter, so colour
@@ -120,16 +120,16 @@ public class CManager : MonoBehaviour
             case 5:
                 _candle0[4].SetActive(false);
                 _candle0[5].SetActive(true);
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1.0f);
-                _colorImg.color = new Color(1, 1, 1, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.white;
+                _colorImg.color = Color.white;
                 _colorInt = 0;
                 break;
             case 6:
                 _candleInt = 0;
                 _candle0[5].SetActive(false);
                 _candle0[0].SetActive(true);
-                _candleObj.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1.0f);
-                _colorImg.color = new Color(1, 1, 1, 1.0f);
+                _candleObj.GetComponent<SpriteRenderer>().color = Color.white;
+                _colorImg.color = Color.white;
                 _colorInt = 0;
                 break;
         }

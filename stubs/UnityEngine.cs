@@ -9,7 +9,13 @@ namespace UnityEngine
 
     public enum KeyCode { None, Escape }
 
-    public record struct Color(float r, float g, float b, float a);
+    public record struct Color(float r, float g, float b, float a)
+    {
+        public static Color white => new(1, 1, 1, 1);
+        public static Color cyan => new(0, 1, 1, 1);
+        public static Color magenta => new(1, 0, 1, 1);
+        public static Color green => new(0, 1, 0, 1);
+    }
 
     public class Component
     {
