@@ -35,7 +35,7 @@ namespace UnityEngine
 
     public class SpriteRenderer : Component
     {
-        public Color color = new(1, 1, 1, 1);
+        public Color color = Color.white;
     }
 
     public class GameObject
@@ -198,7 +198,7 @@ namespace UnityEngine.UI
 {
     public class Image : Component
     {
-        public Color color = new(1, 1, 1, 1);
+        public Color color = Color.white;
     }
 
     public class InputField : Component
